@@ -1,0 +1,2 @@
+using Xunit;
+public class StoreTests { [Fact] public void Placeholder() { } }
