@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => ((Prefab)original).Build();
 
-        public static void Destroy(Object obj) => ((GameObject)obj).transform.SetParent(null, false);
+        public static void Destroy(Object obj) => ((GameObject)obj).transform.Detach();
     }
 
     public class ScriptableObject : Object { }
@@ -96,12 +96,18 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform newParent, bool keep = true)
+        public void SetParent(Transform newParent)
+        {
+            Detach();
+            parent = newParent;
+            (parent is null ? Host.roots : parent.children).Add(this);
+        }
+
+        // Out of the scene: a detached object is destroyed.
+        internal void Detach()
         {
             (parent is null ? Host.roots : parent.children).Remove(this);
-            parent = newParent;
-            if (keep)
-                (parent is null ? Host.roots : parent.children).Add(this);
+            parent = null;
         }
     }
 
