@@ -157,17 +157,17 @@ namespace UnityEngine
     // Saved game: key=value lines in PlayerPrefs.txt in the working directory.
     public static class PlayerPrefs
     {
-        internal const string File = "PlayerPrefs.txt";
+        const string path = "PlayerPrefs.txt";
         internal static Dictionary<string, int> values;
 
-        static Dictionary<string, int> Values => values ??= (System.IO.File.Exists(File) ? System.IO.File.ReadAllLines(File) : new string[0])
+        static Dictionary<string, int> Values => values ??= (File.Exists(path) ? File.ReadAllLines(path) : new string[0])
             .Select(line => line.Split('=')).Where(pair => pair.Length == 2).ToDictionary(pair => pair[0].Trim(), pair => int.Parse(pair[1]));
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out int value) ? value : defaultValue;
 
         public static void SetInt(string key, int value) => Values[key] = value;
 
-        public static void Save() => System.IO.File.WriteAllLines(File, Values.Select(pair => pair.Key + "=" + pair.Value));
+        public static void Save() => File.WriteAllLines(path, Values.Select(pair => pair.Key + "=" + pair.Value));
     }
 
     public static class Resources
