@@ -381,69 +381,69 @@ public class UIStoreMenu : MonoBehaviour
                 if (panelIAP != null)
                 {
                     Text[] allText = GameObject.Find("IAP_0").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
-                        if (chirld.text.Contains("免费"))
+                        Debug.Log("文本：" + child.name + " = " + child.text);
+                        if (child.text.Contains("免费"))
                         {
-                            chirld.text = "6 元";
+                            child.text = "6 元";
                         }
                     }
 
                     allText = GameObject.Find("IAP_1").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
-                        if (chirld.text.Contains("免费"))
+                        Debug.Log("文本：" + child.name + " = " + child.text);
+                        if (child.text.Contains("免费"))
                         {
-                            chirld.text = "28 元";
+                            child.text = "28 元";
                         }
                     }
 
                     allText = GameObject.Find("IAP_2").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
-                        if (chirld.text.Contains("免费"))
+                        Debug.Log("文本：" + child.name + " = " + child.text);
+                        if (child.text.Contains("免费"))
                         {
-                            chirld.text = "58 元";
+                            child.text = "58 元";
                         }
                     }
 
                     allText = GameObject.Find("IAP_3").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
+                        Debug.Log("文本：" + child.name + " = " + child.text);
                         // IAP_3 also swaps one exact text value. This check comes before the
                         // substring check, so a text matching the exact value never gets the price
                         // label.
-                        if (chirld.text.Equals("860"))
+                        if (child.text.Equals("860"))
                         {
-                            chirld.text = "730";
+                            child.text = "730";
                         }
-                        else if (chirld.text.Contains("免费"))
+                        else if (child.text.Contains("免费"))
                         {
-                            chirld.text = "98 元";
+                            child.text = "98 元";
                         }
                     }
 
                     allText = GameObject.Find("IAP_4").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
-                        if (chirld.text.Contains("免费"))
+                        Debug.Log("文本：" + child.name + " = " + child.text);
+                        if (child.text.Contains("免费"))
                         {
-                            chirld.text = "288 元";
+                            child.text = "288 元";
                         }
                     }
 
                     allText = GameObject.Find("IAP_5").GetComponentsInChildren<Text>();
-                    foreach (Text chirld in allText)
+                    foreach (Text child in allText)
                     {
-                        Debug.Log("文本：" + chirld.name + " = " + chirld.text);
-                        if (chirld.text.Contains("免费"))
+                        Debug.Log("文本：" + child.name + " = " + child.text);
+                        if (child.text.Contains("免费"))
                         {
-                            chirld.text = "588 元";
+                            child.text = "588 元";
                         }
                     }
                 }
