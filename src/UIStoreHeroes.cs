@@ -93,12 +93,12 @@ public class UIStoreHeroes : MonoBehaviour
             // Highlight shop item
             if(IsUnlockingTutorial)
             {
-                var fadeStats = new Color(1,1,1,0.1f);
+                var fadeMin = new Color(1,1,1,0.1f);
                 var fadeMax = new Color(1,1,1,0.5f);
 
                 // The glow pulses between alpha 0.1 and 0.5 over 1 second, ping-ponging. It
                 // ignores time scale, so it keeps running if the game is paused.
-                LeanTween.value(gameObject, fadeStats, fadeMax, 1).setOnUpdate( (Color val) =>
+                LeanTween.value(gameObject, fadeMin, fadeMax, 1).setOnUpdate( (Color val) =>
                 {
                     imageGlowHero.color = val;
                 }).setEase(LeanTweenType.easeInOutSine).setLoopPingPong().setIgnoreTimeScale(true);

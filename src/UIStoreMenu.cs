@@ -475,11 +475,11 @@ public class UIStoreMenu : MonoBehaviour
             {
                 imageGlowSubtitle.enabled = true;
 
-                var fadeStats = new Color(1, 1, 1, 0.5f);
+                var fadeMin = new Color(1, 1, 1, 0.5f);
                 var fadeMax = new Color(1, 1, 1, 1);
 
                 // The glow pulses from alpha 1 down to 0.5 over 0.5 seconds, ignoring time scale.
-                LeanTween.value(imageGlowSubtitle.gameObject, fadeMax, fadeStats, 0.5f).setOnUpdate( (Color val) =>
+                LeanTween.value(imageGlowSubtitle.gameObject, fadeMax, fadeMin, 0.5f).setOnUpdate( (Color val) =>
                 {
                     imageGlowSubtitle.color = val;
                 }).setLoopPingPong().setIgnoreTimeScale(true).setEase(LeanTweenType.easeOutSine);
