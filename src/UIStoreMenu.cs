@@ -195,8 +195,8 @@ public class UIStoreMenu : MonoBehaviour
             PlayerPrefsController.UnitsTechMercenary[mercenaryIndex] = true;
             PlayerPrefsController.SaveJustCharacters();
 
-            GameObject animationHero = Instantiate(Resources.Load("Canvas/Character/CanvasUnlockMercenary")) as GameObject;
-            AnimationUnlockCharacter animationUnlockCharacter = animationHero.GetComponent<AnimationUnlockCharacter>();
+            GameObject animationMercenary = Instantiate(Resources.Load("Canvas/Character/CanvasUnlockMercenary")) as GameObject;
+            AnimationUnlockCharacter animationUnlockCharacter = animationMercenary.GetComponent<AnimationUnlockCharacter>();
             animationUnlockCharacter.Initialize(mercenaryIndex);
 
             UpdatePanel();
