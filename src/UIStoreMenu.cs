@@ -335,7 +335,7 @@ public class UIStoreMenu : MonoBehaviour
             // Parented under the bin and reset to scale 1 and the origin, so the prefab fills the
             // slot whatever its saved transform.
             rectTransform.SetParent(transformPanelsBin);
-            rectTransform.localScale = new Vector3(1f, 1f, 1f);
+            rectTransform.localScale = Vector3.one;
             rectTransform.anchoredPosition = Vector2.zero;
 
             // The tutorial shows only tab 2 and hides close, so the player cannot leave until the
@@ -476,7 +476,7 @@ public class UIStoreMenu : MonoBehaviour
                 imageGlowSubtitle.enabled = true;
 
                 var fadeMin = new Color(1, 1, 1, 0.5f);
-                var fadeMax = new Color(1, 1, 1, 1);
+                var fadeMax = Color.white;
 
                 // The glow pulses from alpha 1 down to 0.5 over 0.5 seconds, ignoring time scale.
                 LeanTween.value(imageGlowSubtitle.gameObject, fadeMax, fadeMin, 0.5f).setOnUpdate( (Color val) =>

@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         public Transform parent;
         internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 localScale = new Vector3(1f, 1f, 1f);
+        public Vector3 localScale = Vector3.one;
 
         public int childCount => children.Count;
 
@@ -126,12 +126,14 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public static Vector3 one => new Vector3(1f, 1f, 1f);
     }
 
     public struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static Color white => new Color(1, 1, 1, 1);
     }
 
     public enum KeyCode { None, Escape }
