@@ -344,7 +344,7 @@ public class UIStoreMenu : MonoBehaviour
             {
                 for(int i = 0; i < buttonPanel.Length; i++)
                 {
-                    if(i != 2)
+                    if(i != (int)WindowPanel.Heroes)
                     {
                         buttonPanel[i].gameObject.SetActive(false);
                     }
@@ -356,7 +356,7 @@ public class UIStoreMenu : MonoBehaviour
             {
                 for(int i = 0; i < buttonPanel.Length; i++)
                 {
-                    if(2 == i)
+                    if((int)WindowPanel.Heroes == i)
                     {
                         // Outside the tutorial, tab 2 appears only once hero 2 has been unlocked.
                         if(PlayerPrefsController.heroeLvl[2] > 0)
