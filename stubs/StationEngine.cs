@@ -1,7 +1,5 @@
 // Stand-in for the StationEngine library. StationEngineIAP is the billing stand-in: it reaches
 // no store, so every purchase stays unpaid.
-using System;
-using System.Collections.Generic;
 using I2.Loc;
 using UnityEngine;
 
@@ -9,14 +7,7 @@ public class StationInjector
 {
     public static readonly StationInjector the = new StationInjector();
 
-    readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
-
-    public T InjectInstance<T>() where T : new()
-    {
-        if (!instances.TryGetValue(typeof(T), out object instance))
-            instances[typeof(T)] = instance = new T();
-        return (T)instance;
-    }
+    public T InjectInstance<T>() where T : new() => new T();
 }
 
 public static class StationFormatter

@@ -272,7 +272,7 @@ namespace UnityEngine.UI
 
     public class Image : Component
     {
-        public Color color = new Color(1f, 1f, 1f, 1f);
+        public Color color = Color.white;
         public bool enabled = true;
         public Sprite sprite;
     }
